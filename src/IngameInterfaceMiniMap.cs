@@ -1,0 +1,7 @@
+using UnityEngine;
+
+/// <summary>
+/// Vlastnosti rozhrania
+/// </summary>
+public class IngameInterfaceMiniMap : MonoBehaviour {	
+}
