@@ -204,7 +204,7 @@ public class AItank : MonoBehaviour
             }
         }
 
-        if (collision.gameObject.name == "aitank(Clone)")
+        if (collision.gameObject.GetComponent<AItank>() != null)
         {
             // Two enemy tanks that bump each other turn around.
             direction = GetBackWay(direction);

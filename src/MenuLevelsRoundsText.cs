@@ -51,7 +51,7 @@ public class MenuLevelsRoundsText : MonoBehaviour {
 }
 
 public static class Image2d {
-    public static Vector2 GetResizeByHeight(int x, int y, float defaultHeight)  {
+    public static Vector2 GetResizeByHeight(int x, int y, float defaultHeight = 1440)  {
 		Vector2 v2 = new Vector2();
         float value = Screen.height / defaultHeight;
         v2.x = x * value;
@@ -71,7 +71,7 @@ public static class Image2d {
 	/// Scales a size given for a reference height to the current one, e.g. 60 at 1440 becomes 30 at
 	/// 720.
 	/// </summary>
-	public static float GetResize(int size, int defaultHeight)  {
+	public static float GetResize(int size, int defaultHeight = 2560)  {
         return size * (Screen.height / (float)defaultHeight);
     }
 }
