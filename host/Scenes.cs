@@ -84,6 +84,33 @@ namespace Host
 			return b;
 		}
 
+		/// <summary>A prefab of a GUIText, centred on its place, run by the script.</summary>
+		static GameObject TextPrefab<T>(string name) where T : Component, new()
+		{
+			GameObject go = Prefab(name);
+			Label(go, TextAnchor.MiddleCenter);
+			go.AddComponent<T>();
+			return go;
+		}
+
+		/// <summary>A prefab of a GUITexture run by the script, which sets its place.</summary>
+		static GameObject PicturePrefab<T>(string name, string texture = null) where T : Component, new()
+		{
+			GameObject go = Prefab(name);
+			Picture(go, texture, new Rect());
+			Add<T>(go);
+			return go;
+		}
+
+		/// <summary>A prefab run by the script, with a shape that plays a one-second clip.</summary>
+		static GameObject Animated<T>(string name, string child, string clip) where T : Component, new()
+		{
+			GameObject go = Prefab(name);
+			go.AddComponent<T>();
+			Shape(child, go).AddComponent<Animation>().AddClip(clip, 1);
+			return go;
+		}
+
 		static GameObject Shape(string name, GameObject parent = null)
 		{
 			GameObject go = Prefab(name, parent);
@@ -161,26 +188,14 @@ namespace Host
 				tank.AddComponent<MenuTank>();
 			});
 
-			GameObject levelIcon = Prefab("levelIcon");
-			levelIcon.AddComponent<GUITexture>();
-			Add<MenuLevelsLevel>(levelIcon);
-			GameObject levelNumber = Prefab("levelNumber");
-			Label(levelNumber, TextAnchor.MiddleCenter);
-			levelNumber.AddComponent<MenuLevelsText>();
-			GameObject levelResult = Prefab("levelResult");
-			Label(levelResult, TextAnchor.MiddleCenter);
-			levelResult.AddComponent<MenuLevelsResult>();
+			GameObject levelIcon = PicturePrefab<MenuLevelsLevel>("levelIcon");
+			GameObject levelNumber = TextPrefab<MenuLevelsText>("levelNumber");
+			GameObject levelResult = TextPrefab<MenuLevelsResult>("levelResult");
 			// The lever is dragged by its collider, in the menu camera's pixels.
-			GameObject paka = Prefab("paka");
-			paka.AddComponent<AnimaciaPaky>();
+			GameObject paka = Animated<AnimaciaPaky>("paka", "paka3", "Anim");
 			Box(paka, Vector3.zero, new Vector3(100, 200, 20));
-			Shape("paka3", paka).AddComponent<Animation>().AddClip("Anim", 1);
-			GameObject majakG = Prefab("MajakG");
-			majakG.AddComponent<AnimaciaMajak>();
-			Shape("majak", majakG).AddComponent<Animation>().AddClip("animMajak", 1);
-			GameObject majakR = Prefab("MajakR");
-			majakR.AddComponent<AnimaciaMajak>();
-			Shape("majakred", majakR).AddComponent<Animation>().AddClip("animMajak", 1);
+			GameObject majakG = Animated<AnimaciaMajak>("MajakG", "majak", "animMajak");
+			GameObject majakR = Animated<AnimaciaMajak>("MajakR", "majakred", "animMajak");
 
 			Engine.RegisterScene("MenuLevels", () =>
 			{
@@ -198,18 +213,10 @@ namespace Host
 				majaky.MajakR = majakR;
 			});
 
-			GameObject roundIcon = Prefab("roundIcon");
-			roundIcon.AddComponent<GUITexture>();
-			Add<MenuLevelsRound>(roundIcon);
-			GameObject roundNumber = Prefab("roundNumber");
-			Label(roundNumber, TextAnchor.MiddleCenter);
-			roundNumber.AddComponent<MenuLevelsRoundsText>();
-			GameObject roundResult = Prefab("roundResult");
-			Label(roundResult, TextAnchor.MiddleCenter);
-			roundResult.AddComponent<MenuLevelsRoundsResult>();
-			GameObject kladka = Prefab("kladka");
-			Picture(kladka, "kladka", new Rect());
-			kladka.AddComponent<MenuLevelsRoundsKladka>();
+			GameObject roundIcon = PicturePrefab<MenuLevelsRound>("roundIcon");
+			GameObject roundNumber = TextPrefab<MenuLevelsRoundsText>("roundNumber");
+			GameObject roundResult = TextPrefab<MenuLevelsRoundsResult>("roundResult");
+			GameObject kladka = PicturePrefab<MenuLevelsRoundsKladka>("kladka", "kladka");
 
 			Engine.RegisterScene("MenuLevelsRounds", () =>
 			{
@@ -270,18 +277,11 @@ namespace Host
 			GameObject naboj = Shape("naboj");
 			Box(naboj, Vector3.zero, new Vector3(100, 100, 20));
 			naboj.AddComponent<TlacitkaHoreDole>();
-			GameObject ico = Prefab("ico");
-			ico.AddComponent<GUITexture>();
-			ico.AddComponent<HighScores>();
+			GameObject ico = PicturePrefab<HighScores>("ico");
 			GameObject ramc = Prefab("ramcek");
 			ramc.AddComponent<GUITexture>();
 			GameObject[] rows = new GameObject[3];
-			for (int i = 0; i < 3; i++)
-			{
-				rows[i] = Prefab("rebricek" + "LCR"[i]);
-				Label(rows[i], TextAnchor.MiddleCenter);
-				rows[i].AddComponent<HighScoresRebricek>();
-			}
+			for (int i = 0; i < 3; i++) rows[i] = TextPrefab<HighScoresRebricek>("rebricek" + "LCR"[i]);
 
 			Engine.RegisterScene("HighScores", () =>
 			{

@@ -72,7 +72,7 @@ public class LevelTests
 		Assert.Contains("3D groundWall(Clone) x" + bricks, print);
 		Assert.Contains("3D groundStone(Clone) x" + stones, print);
 		Assert.Contains("3D eagle(Clone) at (12.75, 0.7, 0.75)", print);
-		Assert.Contains("3D tank(Clone) at (8.75, 0.5, 1.75)", print);
+		Assert.Contains("3D tank(Clone) at (8.75, 0.5, 2.75)", print);
 		Assert.Equal(3, Game.Count(print, "3D aitankSpawn(Clone)"));
 		Assert.Equal(25.75f, LevelInit.wallRight.transform.position.x);
 		Assert.Equal(25.75f, LevelInit.wallTop.transform.position.z);
@@ -161,10 +161,10 @@ public class LevelTests
 	{
 		Game.Start();
 		Game.Level();
-		// Fired right at z 1.75, the shell meets the eagle's wall between rows 47 and 48.
+		// Fired right at z 2.75, the shell meets the eagle's wall between rows 45 and 46.
 		Game.Run("key RightArrow 1", "key Space 1", "frames 30");
-		Assert.True(Gone(46, 22) && Gone(47, 22) && Gone(48, 22) && Gone(49, 22));
-		Assert.False(Gone(50, 22) || Gone(47, 23));
+		Assert.True(Gone(44, 20) && Gone(45, 20) && Gone(46, 20) && Gone(47, 20));
+		Assert.False(Gone(48, 20) || Gone(45, 21));
 	}
 
 	// The block of bricks at rows 32-35 and the stones at rows 16-19 both cover columns 12-15.
@@ -205,7 +205,7 @@ public class LevelTests
 		string print = "";
 		for (int shot = 0; shot < 4 && LevelInit.deadTanks == 0; shot++)
 		{
-			if (opponent) opponent.transform.position = new Vector3(8.75f, 0.5f, 4);
+			if (opponent) opponent.transform.position = new Vector3(8.75f, 0.5f, 5);
 			print = Game.Run("key Space 1", "frames 20");
 		}
 		Assert.Equal(1, LevelInit.deadTanks);
@@ -304,7 +304,7 @@ public class LevelTests
 		Game.Start();
 		Game.Level();
 		if (box != null) Assert.Contains("immortality", Pickup(box));
-		Shell(LevelInit.gula0, 8.75f, 3, Down, null);
+		Shell(LevelInit.gula0, 8.75f, 4, Down, null);
 		Game.Run("frames 2");
 		Assert.Equal(status, LevelInit.status);
 	}
@@ -316,7 +316,7 @@ public class LevelTests
 		Game.Level();
 		Pickup("Time");
 		Game.Run("frames 610");
-		Shell(LevelInit.gula0, 8.75f, 3, Down, null);
+		Shell(LevelInit.gula0, 8.75f, 4, Down, null);
 		Assert.Contains("youFailed", Game.Run("frames 3"));
 	}
 
@@ -326,9 +326,9 @@ public class LevelTests
 		Game.Start();
 		Game.Level();
 		for (int i = 0; i < 10 && !Pickup("Star").Contains("golem"); i++) Game.Run("frames 130");
-		Shell(LevelInit.gula0, 8.75f, 3, Down, null);
+		Shell(LevelInit.gula0, 8.75f, 4, Down, null);
 		Assert.Contains("soundBulletTankNoKill", Game.Run("frames 3"));
-		Shell(LevelInit.gula0, 8.75f, 3, Down, null);
+		Shell(LevelInit.gula0, 8.75f, 4, Down, null);
 		Game.Run("frames 3");
 		Assert.NotEqual(0, LevelInit.status);
 	}
@@ -417,7 +417,12 @@ public class LevelTests
 	{
 		Game.Start();
 		Game.Level();
-		Assert.Contains("eagleDead", Game.Run("key RightArrow 1", "key Space 41", "frames 20"));
+		// From the lane along the bottom row the shells meet the eagle's wall and then the eagle.
+		Game.Run("key DownArrow 30", "key RightArrow 1");
+		Input.SetKey(KeyCode.Space, true);
+		for (int i = 0; i < 300 && LevelInit.status == 0; i++) Engine.Frame();
+		Input.SetKey(KeyCode.Space, false);
+		Assert.Contains("eagleDead", Game.Run("frames 2"));
 		Assert.Equal(-1, LevelInit.status);
 		Game.Run("frames 90");
 		GameObject camera = GameObject.Find("ingameMainCamera(Clone)");

@@ -134,14 +134,21 @@ namespace UnityEngine
 				foreach (Component c in go.components)
 				{
 					if (c is Transform) continue;
-					for (Type t = c.GetType(); t != typeof(Component); t = t.BaseType)
-						foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
-							if (f.GetValue(c) is Object o && map.TryGetValue(o, out Object copy))
-								f.SetValue(c, copy);
+					foreach (FieldInfo f in Fields(c))
+						if (f.GetValue(c) is Object o && map.TryGetValue(o, out Object copy))
+							f.SetValue(c, copy);
 					c.Cloned();
 				}
 			Awaken(made);
 			return root;
+		}
+
+		/// <summary>A component's own fields and those of its classes up to Component.</summary>
+		static IEnumerable<FieldInfo> Fields(Component c)
+		{
+			for (Type t = c.GetType(); t != typeof(Component); t = t.BaseType)
+				foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+					yield return f;
 		}
 
 		static GameObject CloneTree(GameObject source, Transform parent, Dictionary<Object, Object> map, List<GameObject> made)
@@ -163,9 +170,8 @@ namespace UnityEngine
 			{
 				if (c is Transform) continue;
 				var copy = (Component)Activator.CreateInstance(c.GetType(), true);
-				for (Type type = c.GetType(); type != typeof(Component); type = type.BaseType)
-					foreach (FieldInfo f in type.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
-						if (!f.IsInitOnly && !f.IsDefined(typeof(NonSerializedAttribute))) f.SetValue(copy, f.GetValue(c));
+				foreach (FieldInfo f in Fields(c))
+					if (!f.IsInitOnly && !f.IsDefined(typeof(NonSerializedAttribute))) f.SetValue(copy, f.GetValue(c));
 				go.Attach(copy);
 				map[c] = copy;
 			}
