@@ -59,6 +59,12 @@ static class Game
 		return Run(Round(round), "frames 20");
 	}
 
+	/// <summary>Asserts that the screen print holds each of the parts.</summary>
+	public static void Shows(string print, params string[] parts)
+	{
+		foreach (string part in parts) Xunit.Assert.Contains(part, print);
+	}
+
 	public static int Count(string print, string what)
 	{
 		int n = 0;

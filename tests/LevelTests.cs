@@ -79,8 +79,7 @@ public class LevelTests
 		Assert.Contains("plays DST-BloodAndIron(Clone)", print);
 		Assert.Contains("3D iskri(Clone)", print);
 		Assert.NotNull(Object.FindObjectOfType<LightBlink>());
-		foreach (string shown in new[] { "\"0\" #", "\"0/20\"", "bar anim bar_anim", "minimapPanel", "pauseButton", "joystick", "fireButton", "\"60.00\"" })
-			Assert.Contains(shown, print);
+		Game.Shows(print, "\"0\" #", "\"0/20\"", "bar anim bar_anim", "minimapPanel", "pauseButton", "joystick", "fireButton", "\"60.00\"");
 	}
 
 	[Fact]
@@ -352,7 +351,7 @@ public class LevelTests
 		Game.Level();
 		string print = Game.Run("key Escape");
 		Assert.True(LevelInit.pause);
-		foreach (string button in new[] { "\"Resume\"", "\"Controls\"", "\"Restart\"", "\"Main menu\"" }) Assert.Contains(button, print);
+		Game.Shows(print, "\"Resume\"", "\"Controls\"", "\"Restart\"", "\"Main menu\"");
 		Game.Run("click 640 210");
 		Assert.False(LevelInit.pause);
 		Game.Run("click 640 30", "key Return");

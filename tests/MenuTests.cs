@@ -62,14 +62,17 @@ public class MenuTests
 	}
 
 	[Theory]
-	[InlineData(140, 1, "3D majakred")]
-	[InlineData(30, 0, "3D majak x6")]
-	public void LeverSwitchesTheDifficultyOnlyWhenLetGoPastHalfWay(int distance, int difficulty, string beacons)
+	[InlineData(1, "drag 356 60 356 200")]
+	[InlineData(0, "drag 356 60 356 90")]
+	[InlineData(0, "drag 356 60 356 200|frames 70|drag 356 140 356 0")]
+	public void LeverSwitchesTheDifficultyOnlyWhenLetGoPastHalfWay(int difficulty, string drags)
 	{
 		Game.Start();
-		string print = Game.Run(Game.Play, "frames 2", "drag 356 60 356 " + (60 + distance), "frames 70");
+		Game.Run(Game.Play, "frames 2");
+		string print = Game.Run((drags + "|frames 70").Split('|'));
 		Assert.Equal(difficulty, PlayerPrefs.GetInt("difficulty0", 0));
-		Assert.Contains(beacons, print);
+		Assert.Equal(difficulty, Game.Count(print, "3D majakred at"));
+		Assert.Equal(6 - difficulty, Game.Count(print, "3D majak at"));
 	}
 
 	[Theory]

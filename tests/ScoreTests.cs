@@ -88,21 +88,11 @@ public class ScoreTests : System.IDisposable
 		Game.Run("frames 2");
 		Ask("post_score.php", "0", "13", "650");
 		string print = Game.Run("click 600 680", "frames 120");
-		Assert.Contains("\"4.\" #FFEB04", print);
-		Assert.Contains("\"650\" #FFEB04", print);
-		Assert.Contains("\"A\" #FFFFFF", print);
-		Assert.Contains("\"10.\" #FFFFFF", print);
-		Assert.Contains("3D naboj(Clone) at (800, 45, 0)", print);
-		Assert.Contains("3D naboj(Clone) at (0, 45, 0)", print);
+		Game.Shows(print, "\"4.\" #FFEB04", "\"650\" #FFEB04", "\"A\" #FFFFFF", "\"10.\" #FFFFFF", "3D naboj(Clone) at (800, 45, 0)", "3D naboj(Clone) at (0, 45, 0)");
 		print = Game.Run("click 800 675", "frames 120");
-		Assert.Contains("\"13.\" #FFFFFF", print);
-		Assert.Contains("\"70\" #FFFFFF", print);
+		Game.Shows(print, "\"13.\" #FFFFFF", "\"70\" #FFFFFF", "3D naboj(Clone) at (480, 45, 0)", "3D naboj(Clone) at (1280, 45, 0)");
 		Assert.DoesNotContain("\"10.\"", print);
-		Assert.Contains("3D naboj(Clone) at (480, 45, 0)", print);
-		Assert.Contains("3D naboj(Clone) at (1280, 45, 0)", print);
-		print = Game.Run("click 480 675", "frames 120");
-		Assert.Contains("\"1.\" #FFFFFF", print);
-		Assert.Contains("\"10.\" #FFFFFF", print);
+		Game.Shows(Game.Run("click 480 675", "frames 120"), "\"1.\" #FFFFFF", "\"10.\" #FFFFFF");
 	}
 
 	[Fact]
@@ -112,9 +102,7 @@ public class ScoreTests : System.IDisposable
 		Game.Start(url);
 		Game.Run("frames 2", "click 600 680", "frames 120");
 		string print = Game.Run("click 128 556", "frames 120");
-		Assert.Contains("\"2.\" #FFFFFF", print);
-		Assert.Contains("\"200\" #FFFFFF", print);
-		Assert.Contains("3D naboj(Clone) at (1280, 45, 0)", print);
+		Game.Shows(print, "\"2.\" #FFFFFF", "\"200\" #FFFFFF", "3D naboj(Clone) at (1280, 45, 0)");
 		Game.Run(Game.Back, "click 600 680", "frames 120");
 		Assert.Equal(2, HighScoresInit.selected);
 		Assert.Contains("\"300\" #FFFFFF", Engine.Show());
@@ -126,8 +114,7 @@ public class ScoreTests : System.IDisposable
 		Game.Start(url);
 		string print = Game.Run("frames 2", "click 600 680", "frames 120");
 		Assert.DoesNotContain("GUIText ", print);
-		Assert.Contains("3D naboj(Clone) at (0, 45, 0)", print);
-		Assert.Contains("3D naboj(Clone) at (1280, 45, 0)", print);
+		Game.Shows(print, "3D naboj(Clone) at (0, 45, 0)", "3D naboj(Clone) at (1280, 45, 0)");
 	}
 
 	[Theory]

@@ -46,7 +46,7 @@ namespace UnityEngine
 
 	public sealed class RectOffset
 	{
-		public int left, right, top, bottom;
+		public int top;
 	}
 
 	public sealed class GUIStyle

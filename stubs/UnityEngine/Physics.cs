@@ -40,15 +40,11 @@ namespace UnityEngine
 	public sealed class Collision
 	{
 		public GameObject gameObject { get; internal set; }
-		public Collider collider { get; internal set; }
-		public Transform transform { get { return gameObject.transform; } }
 	}
 
 	public struct RaycastHit
 	{
-		public Collider collider { get; internal set; }
-		public float distance { get; internal set; }
-		public Vector3 point { get; internal set; }
+		internal Collider collider;
 		public Transform transform { get { return collider == null ? null : collider.transform; } }
 	}
 
@@ -175,7 +171,7 @@ namespace UnityEngine
 		static void Send(Collider to, Collider other, string message)
 		{
 			if (to.destroyed || other.destroyed || !to.gameObject.activeInHierarchy) return;
-			object argument = message == "OnCollisionEnter" ? new Collision { gameObject = other.gameObject, collider = other } : (object)other;
+			object argument = message == "OnCollisionEnter" ? new Collision { gameObject = other.gameObject } : (object)other;
 			foreach (MonoBehaviour b in to.gameObject.GetComponents<MonoBehaviour>())
 				if (b.enabled && !b.destroyed) Engine.Call(b, message, argument);
 		}
@@ -208,7 +204,7 @@ namespace UnityEngine
 						if (enter >= 0 && enter <= leave && enter <= best)
 						{
 							best = enter;
-							hitInfo = new RaycastHit { collider = c, distance = enter, point = origin + d * enter };
+							hitInfo = new RaycastHit { collider = c };
 						}
 					}
 			return hitInfo.collider != null;

@@ -71,7 +71,7 @@ namespace UnityEngine
 			for (int i = 0; i < shapes.Count; i++)
 			{
 				string name = shapes[i].Substring(0, shapes[i].IndexOf(" at "));
-				if (!counts.ContainsKey(name) || counts[name] <= 4) s.AppendLine("  3D " + shapes[i]);
+				if (!counts.ContainsKey(name) || counts[name] <= 10) s.AppendLine("  3D " + shapes[i]);
 				else if (listed.Add(name)) s.AppendLine("  3D " + name + " x" + counts[name]);
 			}
 			foreach (GameObject go in objects)
