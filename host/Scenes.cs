@@ -9,7 +9,7 @@ namespace Host
 {
 	public static class Scenes
 	{
-		static readonly Dictionary<string, Object> assets = new Dictionary<string, Object>();
+		static readonly Dictionary<string, Texture2D> textures = new Dictionary<string, Texture2D>();
 
 		// A map cell is half a unit; a tank is 4x4 cells and a wall one cell, and both are tall
 		// enough for the opponents' ray one unit above a tank.
@@ -18,8 +18,8 @@ namespace Host
 
 		static Texture2D Tex(string name)
 		{
-			if (!assets.TryGetValue(name, out Object t)) assets[name] = t = new Texture2D(1, 1) { name = name };
-			return (Texture2D)t;
+			if (!textures.TryGetValue(name, out Texture2D t)) textures[name] = t = new Texture2D(1, 1) { name = name };
+			return t;
 		}
 
 		static GameObject Make(string name, GameObject parent, bool prefab)
