@@ -34,7 +34,7 @@ namespace UnityEngine
 			s.AppendLine("scene " + Scene + ", screen " + Screen.width + "x" + Screen.height + ", frame " + frame
 				+ string.Format(CultureInfo.InvariantCulture, ", {0:0.00} s", time));
 			foreach (string control in GUI.Drawn) s.AppendLine("  " + control);
-			var shapes = new List<string>();
+			var shapes = new List<(string name, string line)>();
 			var counts = new Dictionary<string, int>();
 			foreach (GameObject go in objects)
 			{
@@ -51,10 +51,7 @@ namespace UnityEngine
 						s.AppendLine("  TextMesh " + At(go.transform.position) + " \"" + m.text + "\"");
 				}
 				bool click = go.collider != null && Clickable(go);
-				if (go.renderer == null || !go.renderer.enabled)
-				{
-					if (!click) continue;
-				}
+				if (!click && (go.renderer == null || !go.renderer.enabled)) continue;
 				string line = go.name + " at " + At(go.transform.position) + anim;
 				Camera cam = Camera.main;
 				if (click && cam != null)
@@ -64,14 +61,13 @@ namespace UnityEngine
 					line += " click " + Flip(new Rect(min.x - o.x, min.y - o.y, max.x - min.x, max.y - min.y));
 				}
 				if (!click) counts[go.name] = counts.TryGetValue(go.name, out int n) ? n + 1 : 1;
-				shapes.Add(line);
+				shapes.Add((go.name, line));
 			}
 			// Many objects of one name are counted, not listed, unless they take clicks.
 			var listed = new HashSet<string>();
-			for (int i = 0; i < shapes.Count; i++)
+			foreach (var (name, line) in shapes)
 			{
-				string name = shapes[i].Substring(0, shapes[i].IndexOf(" at "));
-				if (!counts.ContainsKey(name) || counts[name] <= 10) s.AppendLine("  3D " + shapes[i]);
+				if (!counts.ContainsKey(name) || counts[name] <= 10) s.AppendLine("  3D " + line);
 				else if (listed.Add(name)) s.AppendLine("  3D " + name + " x" + counts[name]);
 			}
 			foreach (GameObject go in objects)
