@@ -349,7 +349,7 @@ namespace Host
 			box.polgula = Shape("polgula", go);
 			box.kocka = Shape("kocka", go);
 			go.AddComponent<Rigidbody>();
-			Box(go, new Vector3(0, 0.4f, 0), new Vector3(0.8f, 0.8f, 0.8f));
+			Box(go, new Vector3(0, 1, 0), new Vector3(0.8f, 2, 0.8f));
 			return go;
 		}
 

@@ -27,12 +27,16 @@ public class LevelTests
 		return shell;
 	}
 
+	static GameObject BoxPrefab(string box)
+	{
+		BonusShip ship = Object.FindObjectOfType<BonusShip>();
+		return (GameObject)typeof(BonusShip).GetField("PrefabBox" + box).GetValue(ship);
+	}
+
 	/// <summary>Drops a box of the bonus ship's on the tank and lets it be picked up.</summary>
 	static string Pickup(string box)
 	{
-		BonusShip ship = Object.FindObjectOfType<BonusShip>();
-		GameObject prefab = (GameObject)typeof(BonusShip).GetField("PrefabBox" + box).GetValue(ship);
-		Make(prefab, Tank.transform.position);
+		Make(BoxPrefab(box), Tank.transform.position);
 		return Game.Run("frames 4");
 	}
 
@@ -256,6 +260,16 @@ public class LevelTests
 		}
 		Assert.False(box);
 		Assert.True(alpha < 0.5f);
+	}
+
+	[Fact]
+	public void ShellFiredAlongTheLaneRemovesABoxOnTheGround()
+	{
+		Game.Start();
+		Game.Level();
+		GameObject box = Make(BoxPrefab("Stun"), new Vector3(8.75f, 0, 9));
+		Game.Run("frames 5", "fire", "frames 60");
+		Assert.False(box);
 	}
 
 	[Fact]

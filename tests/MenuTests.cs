@@ -4,12 +4,15 @@ using Xunit;
 public class MenuTests
 {
 	[Fact]
-	public void SoundSliderPlaysASampleAndTheMenuButtonsSaveBothVolumesForTheNextStart()
+	public void DraggedSlidersFollowTheMouseWithOneSoundSampleAtATimeAndTheMenuButtonsSaveBothVolumes()
 	{
 		string prefs = Game.NewPrefs();
 		Game.Start(prefs: prefs);
-		Assert.Contains("plays soundMenu(Clone) sample volume 0.73", Game.Run("click 1100 160"));
-		Game.Run("click 900 80", Game.Play, "frames 2");
+		string shown = Game.Run("drag 900 160 1100 160");
+		Assert.Contains("HorizontalSlider [853,144,337,32] 0.73", shown);
+		Assert.Equal(1, Game.Count(shown, "plays soundMenu(Clone) sample"));
+		Assert.Contains("HorizontalSlider [853,65,337,32] 0.14", Game.Run("drag 1100 81 900 81"));
+		Game.Run(Game.Play, "frames 2");
 		Game.Start(prefs: prefs);
 		Assert.Equal(0.73f, MenuInit.soundVolume, 2);
 		Assert.Equal(0.14f, MenuInit.musicVolume, 2);

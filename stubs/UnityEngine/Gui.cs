@@ -112,6 +112,8 @@ namespace UnityEngine
 		/// <summary>A click that no control has taken yet, in GUI pixels (y down).</summary>
 		static Vector2? click;
 		static string typed;
+		/// <summary>Sliders drawn so far this frame, and the one that a held press has taken.</summary>
+		static int sliders, dragged = -1;
 
 		/// <summary>What the last frame's OnGUI calls drew.</summary>
 		internal static List<string> Drawn = new List<string>();
@@ -124,6 +126,7 @@ namespace UnityEngine
 			Drawn = new List<string>();
 			click = null;
 			typed = null;
+			dragged = -1;
 		}
 
 		internal static void Click(Vector2 screenPoint)
@@ -142,6 +145,8 @@ namespace UnityEngine
 			drawing.Clear();
 			groups.Clear();
 			offset = new Vector2(0, 0);
+			sliders = 0;
+			if (!Input.MouseHeld) dragged = -1;
 		}
 
 		internal static void EndFrame()
@@ -228,13 +233,14 @@ namespace UnityEngine
 			Record("DrawTexture", Place(position), Name(image));
 		}
 
-		/// <summary>The value under a click inside the slider, else the value given.</summary>
+		/// <summary>A press inside the slider takes it; while the button is held its value follows the mouse.</summary>
 		public static float HorizontalSlider(Rect position, float value, float leftValue, float rightValue)
 		{
 			Rect r = Place(position);
-			Vector2? at = click;
-			if (Take(r))
-				value = leftValue + (rightValue - leftValue) * Mathf.Min(1, (at.Value.x - r.x) / r.width);
+			int id = sliders++;
+			if (Take(r)) dragged = id;
+			if (dragged == id)
+				value = leftValue + (rightValue - leftValue) * Mathf.Max(0, Mathf.Min(1, (Input.mousePosition.x - r.x) / r.width));
 			Record("HorizontalSlider", r, value.ToString("0.00", System.Globalization.CultureInfo.InvariantCulture));
 			return value;
 		}
