@@ -57,7 +57,7 @@ public class HighScores : MonoBehaviour {
         yield return www;
 
         // check for errors
-        if (www.error == null)
+        if (www.error == null && www.text.Contains("*"))
         {
 			string[] riadky = www.text.Split("*"[0]);
 			for(int i = 0; i < 10; i++) {

@@ -13,10 +13,10 @@ public class IngameInterfaceMap : MonoBehaviour {
 	/// <summary>
 	/// Open time
 	/// </summary>    
-	void Start () {      
+	void Update () {      
 		/* Animacia */
 		if(podlaha){                
-			// Start runs only once, so the layout is computed once; step is clamped to 0..0.9.
+			// Each frame step moves 0.05 towards the open or closed end; it is clamped to 0..0.9.
 			step +=0.05f;
 		}
 		else{

@@ -31,7 +31,7 @@ public class IngameInterfaceMessageManager : MonoBehaviour {
 	}
 	
 	void Update () {
-		for (int i = 0; i < queue.Count; i ++){
+		while (queue.Count > 0){
 			// The oldest message is dropped before the others shift up, so at most three show at
 			// once.
 			if (list[2] != null){

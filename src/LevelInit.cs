@@ -239,8 +239,8 @@ public class LevelInit : MonoBehaviour {
 	}
 	
 	void UpdateOpponents() {
-        // Removing at i and appending shifts later entries down, so the opponent moved into slot i
-        // is skipped this frame. Any cast or index failure is swallowed.
+        // Removing at i shifts later entries down, so i steps back to visit the opponent moved into
+        // slot i; a respawn is appended at the end. Any cast or index failure is swallowed.
         for (int i = 0; i < Levels.aiTankSpawn.Count; i++)
         {
             try
@@ -250,7 +250,7 @@ public class LevelInit : MonoBehaviour {
 				}
 				else {
 					Vector3 startPosition = ((Opponent) opponents[i]).StartPosition;
-					opponents.RemoveAt(i);
+					opponents.RemoveAt(i--);
 					// Respawns at the dead tank's start position until releasedOpponents reaches
 					// the level total.
 					if(releasedOpponents < countAllOpponents)
@@ -436,9 +436,8 @@ public class LevelInit : MonoBehaviour {
 	
 	public static int GetTimePoints() {
 		int koef = levelDifficulty == 0 ? 1000 : 3000;
-		// Uses time since application start, not level start, so time in menus lowers the bonus;
-		// 150 s on difficulty 1 gives 300/150*3000 = 6000.
-		int points = (int) (300 / Time.realtimeSinceStartup * koef);
+		// Uses the time since the level was loaded; 150 s on difficulty 1 gives 300/150*3000 = 6000.
+		int points = (int) (300 / Time.timeSinceLevelLoad * koef);
 		return points;
 	}
 	

@@ -61,7 +61,7 @@ public static class Image2d {
     
 	public static Vector2 GetResizeByWidth(int x, int y, float defaultWidth)  {
 		Vector2 v2 = new Vector2();
-        float value = Screen.height / defaultWidth;
+        float value = Screen.width / defaultWidth;
         v2.x = x * value;
         v2.y = y * value;
         return v2;

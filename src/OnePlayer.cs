@@ -136,7 +136,8 @@ public class OnePlayer {
 		int myTankZ = (int)System.Math.Round((double)((tank.transform.position.z - 0.75f) * 2));
 		for(int i = myTankX; i < myTankX + 4; i ++) {
 			for(int j = myTankZ; j < myTankZ + 4; j ++) {
-				// Out-of-grid cells throw, which the callers' catch turns into no move at all.
+				// Out-of-grid cells throw; the callers' catch then keeps the move unsnapped, so the
+				// tank still drives along the edge lanes.
 				if(LevelInit.map[lastRow - j, i].Type != 0 && LevelInit.map[lastRow - j, i].Up != null)
 					count ++;
 			}

@@ -14,10 +14,8 @@ public class PostScore : MonoBehaviour {
 			WWW www=new WWW(url);
 			StartCoroutine(WaitForRequest(www));
 
-			if(spravneZaslaneScore)
-				return true;
-			else 
-				return false;
+			// The request is sent; WaitForRequest reports whether it arrived once it completes.
+			return true;
 
 		}else{
 			return false;
@@ -32,7 +30,7 @@ public class PostScore : MonoBehaviour {
 		}else{
 			spravneZaslaneScore=false;
 		}
-		print("-----poslane");
+		print(spravneZaslaneScore ? "-----poslane" : "-----neposlane");
 	}
 	
 	void OnMouseDown(){

@@ -75,7 +75,7 @@ public class ResultScreenYouwon : MonoBehaviour
         {
             // The ticking sound is created once when the tally starts and destroyed when it
             // reaches its total.
-            if (sound1 == null)
+            if (sound1 == null && tankScore < tankTotalScore)
             {
                 sound1 = Instantiate(sound) as GameObject;
                 sound1.audio.volume = MenuInit.soundVolume;
@@ -92,7 +92,7 @@ public class ResultScreenYouwon : MonoBehaviour
 
         if (counter > 155)
         {
-            if (sound2 == null)
+            if (sound2 == null && bonusScore < bonusTotalScore)
             {
                 sound2 = Instantiate(sound) as GameObject;
                 sound2.audio.volume = MenuInit.soundVolume;
@@ -107,7 +107,7 @@ public class ResultScreenYouwon : MonoBehaviour
 
         if (counter > 190)
         {
-            if (sound3 == null)
+            if (sound3 == null && timeScore < timeTotalScore)
             {
                 sound3 = Instantiate(sound) as GameObject;
                 sound3.audio.volume = MenuInit.soundVolume;

@@ -75,7 +75,7 @@ public class TlacitkaHoreDole : MonoBehaviour {
 	
 	IEnumerator WaitForRequest(WWW www){
 		yield return www;
-		if(www.error==null){
+		if(www.error==null && www.text.Contains("*")){
 			string[] riadky=www.text.Split("*"[0]);
 
 			for(int i=0;i<10;i++){

@@ -83,7 +83,10 @@ public class LevelTests
 		Assert.Contains("plays DST-BloodAndIron(Clone)", print);
 		Assert.Contains("3D iskri(Clone)", print);
 		Assert.NotNull(Object.FindObjectOfType<LightBlink>());
-		Game.Shows(print, "\"0\" #", "\"0/20\"", "bar anim bar_anim", "minimapPanel", "pauseButton", "joystick", "fireButton", "\"60.00\"");
+		Game.Shows(print, "\"0\" #", "\"0/20\"", "bar anim bar_anim", "GUITexture [1038,101,232,252] minimapPanel", "pauseButton", "joystick", "fireButton", "\"60.00\"");
+		// A click slides the map panel to the right; the next one brings it back.
+		Assert.Contains("GUITexture [1247,101,232,252] minimapPanel", Game.Run("click 1050 300", "frames 20"));
+		Assert.Contains("GUITexture [1038,101,232,252] minimapPanel", Game.Run("click 1260 300", "frames 20"));
 	}
 
 	[Fact]
@@ -303,6 +306,8 @@ public class LevelTests
 		Assert.Contains("stayMyBaby", Pickup("Stun"));
 		AItank opponent = Object.FindObjectOfType<AItank>();
 		Assert.Equal(0, opponent.speed);
+		// So that the other opponents' shells can't destroy it before its stun ends.
+		opponent.life = 100;
 		Game.Run("frames 280");
 		Assert.Equal(0, opponent.speed);
 		Game.Run("frames 400");
@@ -388,11 +393,24 @@ public class LevelTests
 		Assert.Equal(8.75f, Tank.transform.position.x);
 	}
 
+	/// <summary>Counts the copies made of the prefab it is added to.</summary>
+	class Made : MonoBehaviour
+	{
+		public static int Count;
+
+		void Awake()
+		{
+			Count++;
+		}
+	}
+
 	[Fact]
 	public void WonRoundCountsUpItsPointsAndSavesItsBestScoreWhichOpensTheNextRound()
 	{
 		Game.Start();
 		Game.Level();
+		Made.Count = 0;
+		((GameObject)Resources.Load("Level/resultScreen/resultScreen")).GetComponent<ResultScreenYouwon>().sound.AddComponent<Made>();
 		LevelInit.CollectPoints(0, 1, 1, Vector3.zero);
 		LevelInit.CollectPoints(0, 5, 14, Vector3.zero);
 		LevelInit.deadTanks = LevelInit.countAllOpponents;
@@ -403,10 +421,28 @@ public class LevelTests
 		Assert.Contains("Label [490,110,300,100] \"Level Complete\"", print);
 		Assert.Contains("Label [640,510,130,100] \"" + total + "\"", print);
 		Assert.Contains("resultDoor(Clone)", print);
+		// Each of the three tallies ticks with one sound of its own.
+		Assert.Equal(3, Made.Count);
 		Game.Run("click 960 360", "frames 1");
 		Assert.Equal(1, LevelInit.round);
 		Assert.Equal("Level", Engine.Scene);
 		Assert.Equal(19, Game.Count(Game.Run("key Escape", "click 640 510", "frames 1"), " kladka"));
+	}
+
+	[Fact]
+	public void TimeBonusDoesNotCountTheTimeSpentInTheMenus()
+	{
+		int[] scores = new int[2];
+		for (int i = 0; i < 2; i++)
+		{
+			Game.Start();
+			Game.Run("frames " + 3000 * i);
+			Game.Level();
+			LevelInit.deadTanks = LevelInit.countAllOpponents;
+			Game.Run("frames 2");
+			scores[i] = Save.LoadLevelScore(0, 0);
+		}
+		Assert.Equal(scores[0], scores[1]);
 	}
 
 	[Theory]

@@ -78,6 +78,13 @@ public class ScoreTests : System.IDisposable
 		LevelInit.deadTanks = LevelInit.countAllOpponents;
 		Game.Run("frames 4");
 		Assert.Equal("1," + HighScores.ConvertStringToHex(System.Environment.UserName) + "," + Save.GetTotalPoints(4) + ",1,1*1*", Ask("highscores.php", "1", "4"));
+		Assert.Contains("-----poslane", Game.Log.ToString());
+		// Won again with the server gone, the post is reported as not sent.
+		server.Stop();
+		Game.Run("frames 130", "click 320 180", "frames 2");
+		LevelInit.deadTanks = LevelInit.countAllOpponents;
+		Game.Run("frames 4");
+		Assert.Contains("-----neposlane", Game.Log.ToString());
 	}
 
 	[Fact]

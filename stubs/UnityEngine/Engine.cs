@@ -34,6 +34,8 @@ namespace UnityEngine
 
 		internal static int frame;
 		internal static double time;
+		/// <summary>The frame of the last plain scene load.</summary>
+		internal static int loadFrame;
 
 		/// <summary>Where print, Debug.Log and scene loads go.</summary>
 		public static TextWriter Output = Console.Out;
@@ -228,6 +230,7 @@ namespace UnityEngine
 					foreach (GameObject go in objects.ToArray())
 						if (((Transform)go.components[0]).parentTransform == null && !go.persistent) DestroyNow(go);
 					Scene = name;
+					loadFrame = frame;
 				}
 				else Scene += "+" + name;
 				building = new List<GameObject>();

@@ -69,6 +69,7 @@ namespace UnityEngine
 		public static float timeScale = 1;
 		public static float deltaTime { get { return Engine.DeltaTime; } }
 		public static float realtimeSinceStartup { get { return (float)Engine.time; } }
+		public static float timeSinceLevelLoad { get { return (Engine.frame - Engine.loadFrame) * Engine.DeltaTime; } }
 	}
 
 	public static class Screen
