@@ -74,7 +74,7 @@ public class LevelInit : MonoBehaviour {
 		
 		pause = false;
 		
-		status = 0;
+		status = Status.GAME;
 		countPlayers = 1;
 		releasedOpponents = 0;
 		deadTanks = 0;
@@ -134,7 +134,7 @@ public class LevelInit : MonoBehaviour {
 		
 		// Pause toggles only while status is 0, so the result screens cannot be paused.
 		if(Input.GetKeyDown(KeyCode.Escape) || Input.GetKeyDown(KeyCode.Return))
-			if(status == 0)
+			if(status == Status.GAME)
 				pause = !pause;
 		
 		if(!pause) {
@@ -262,7 +262,7 @@ public class LevelInit : MonoBehaviour {
 		
 		// Level completion depends only on deadTanks reaching the total and fires once, because
 		// status leaves 0.
-		if(deadTanks >= countAllOpponents && status == 0) {
+		if(deadTanks >= countAllOpponents && status == Status.GAME) {
 			status = 1;
 			Message(Messagetype.LEVEL_COMPLETE);
 		}

@@ -37,7 +37,7 @@ public class MobileControls : MonoBehaviour {
 			buttonFire = 1;
 			
 		// Controls are disabled once the level ends in either direction.
-		if(LevelInit.status != 0) {
+		if(LevelInit.status != Status.GAME) {
 			joystick.SetActive(false);
 			fire.SetActive(false);
 		}

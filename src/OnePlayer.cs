@@ -138,7 +138,7 @@ public class OnePlayer {
 			for(int j = myTankZ; j < myTankZ + 4; j ++) {
 				// Out-of-grid cells throw; the callers' catch then keeps the move unsnapped, so the
 				// tank still drives along the edge lanes.
-				if(LevelInit.map[lastRow - j, i].Type != 0 && LevelInit.map[lastRow - j, i].Up != null)
+				if(LevelInit.map[lastRow - j, i].Type != MapPartType.empty && LevelInit.map[lastRow - j, i].Up != null)
 					count ++;
 			}
 		}
@@ -186,7 +186,7 @@ public class OnePlayer {
 		int myTankZ = (int)System.Math.Round((double)((z - 0.75f) * 2));
 		for(int i = myTankX; i < myTankX + 4; i ++) {
 			for(int j = myTankZ; j < myTankZ + 4; j ++) {
-				if(LevelInit.map[lastRow - j, i].Type != 0 && LevelInit.map[lastRow - j, i].Up != null)
+				if(LevelInit.map[lastRow - j, i].Type != MapPartType.empty && LevelInit.map[lastRow - j, i].Up != null)
 					count ++;
 			}
 		}

@@ -248,7 +248,7 @@ public class Tank : MonoBehaviour
         {
             // Death only happens while status is 0. Setting 101 first stops a second death from
             // firing again in the same frame.
-            if (bonusLife == false && LevelInit.status == 0)
+            if (bonusLife == false && LevelInit.status == Status.GAME)
             {
                 LevelInit.status = 101;
                 GameObject exp = Instantiate(LevelInit.myTankExplode) as GameObject;

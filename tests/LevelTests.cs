@@ -360,7 +360,7 @@ public class LevelTests
 		Game.Level();
 		if (first != null) Pickup(first);
 		Assert.Contains(message, Pickup("Death"));
-		Assert.Equal(survives, LevelInit.status == 0);
+		Assert.Equal(survives, LevelInit.status == Status.GAME);
 	}
 
 	[Fact]
@@ -469,7 +469,7 @@ public class LevelTests
 		// From the lane along the bottom row the shells meet the eagle's wall and then the eagle.
 		Game.Run("key DownArrow 30", "key RightArrow 1");
 		Input.SetKey(KeyCode.Space, true);
-		for (int i = 0; i < 300 && LevelInit.status == 0; i++) Engine.Frame();
+		for (int i = 0; i < 300 && LevelInit.status == Status.GAME; i++) Engine.Frame();
 		Input.SetKey(KeyCode.Space, false);
 		Assert.Contains("eagleDead", Game.Run("frames 2"));
 		Assert.Equal(-1, LevelInit.status);
