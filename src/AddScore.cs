@@ -41,7 +41,7 @@ public class AddScore : MonoBehaviour {
 		}
 		else if (life < 0){
 			// Alpha runs 0.97 at life -1 down to about 0 at life -30.
-			color.a = (float) 0.03333f * (30 + life);
+			color.a = 0.03333f * (30 + life);
 			tm.renderer.material.color = color;
 		}
 	}

@@ -25,7 +25,7 @@ public class AnimaciaMajak : MonoBehaviour
 		if (me < 6) diff = me;
 		else diff = me-6;
 		
-		Vector2 smallerV2 = Image2d.GetResizeByHeight( (int)400, (int)450, 1440f );
+		Vector2 smallerV2 = Image2d.GetResizeByHeight( 400, 450, 1440f );
 		smallerV2.x/=2f;
 		smallerV2.y/=3.2f;
 		// Same three-by-two grid as the level icons: x at 0.2, 0.5 and 0.8 of the width, y at 0.7

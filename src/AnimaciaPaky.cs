@@ -50,7 +50,7 @@ public class AnimaciaPaky : MonoBehaviour
 	
 	void Update () 
 	{
-		Vector2 smallerV2 = Image2d.GetResizeByHeight( (int)400, (int)450, 1440f );
+		Vector2 smallerV2 = Image2d.GetResizeByHeight( 400, 450, 1440f );
 		smallerV2.x/=2f;
 		smallerV2.y/=1.9f;
 		// Uses the same grid as the icons and beacons, with a different vertical offset.

@@ -44,7 +44,7 @@ public class HighScores : MonoBehaviour {
 			string foundUrl = "http://www.studio.example/tanks/highscores.php?par0=" + HighScoresInit.playerId + "&par1=" + me + "&par2=" + Md5(HighScoresInit.playerId + me.ToString() + "SALT_PLACEHOLDER");
 			HighScoresInit.loadedScore = true;
 
-			WWW www = new WWW(foundUrl) as WWW;
+			WWW www = new WWW(foundUrl);
             StartCoroutine(WaitForRequest(www));
 			
 			HighScoresInit.selected = me;

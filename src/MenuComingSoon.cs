@@ -10,8 +10,8 @@ public class MenuComingSoon : MonoBehaviour
 	void OnGUI() 
 	{
 		// Sizes are given for a 2560-wide layout and scaled by Image2d.GetResize.
-		int xC 	= (int)Image2d.GetResize( ( int )519,  2560 );
-		int yC  = (int)Image2d.GetResize( ( int )301,  2560 );
+		int xC 	= (int)Image2d.GetResize( 519,  2560 );
+		int yC  = (int)Image2d.GetResize( 301,  2560 );
 		
 		if( GUI.Button( new Rect( Screen.width/2,  Screen.height/10, xC, yC ), string.Empty, style ) ) 
 		{

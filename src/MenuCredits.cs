@@ -12,10 +12,10 @@ public class MenuCredits : MonoBehaviour
 	{
 		// Sizes and font come from a 2560-wide layout; for example 800 wide there is scaled to the
 		// current screen.
-		int xC 				 =  ( int )Image2d.GetResize( ( int )800,  2560 );
-		int yC  			 =  ( int )Image2d.GetResize( ( int )300,  2560 );
-		style.fontSize       =  ( int )Image2d.GetResize( ( int )180, 2560 );
-		style.padding.top    =  ( int )Image2d.GetResize( ( int )60, 2560 );
+		int xC 				 =  ( int )Image2d.GetResize( 800,  2560 );
+		int yC  			 =  ( int )Image2d.GetResize( 300,  2560 );
+		style.fontSize       =  ( int )Image2d.GetResize( 180, 2560 );
+		style.padding.top    =  ( int )Image2d.GetResize( 60, 2560 );
 		
 		if( GUI.Button( new Rect( Screen.width - xC,  Screen.height - yC, xC, yC ), "Credits", style ) ) 
 		{

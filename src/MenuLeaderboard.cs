@@ -10,10 +10,10 @@ public class MenuLeaderboard : MonoBehaviour
 	
 	void OnGUI() 
 	{
-		int xC 				 =  ( int )Image2d.GetResize( ( int )1300,  2560 );
-		int yC  			 =  ( int )Image2d.GetResize( ( int )300,  2560 );
-		style.fontSize       =  ( int )Image2d.GetResize( ( int )180, 2560 );
-		style.padding.top    =  ( int )Image2d.GetResize( ( int )60, 2560 );
+		int xC 				 =  ( int )Image2d.GetResize( 1300,  2560 );
+		int yC  			 =  ( int )Image2d.GetResize( 300,  2560 );
+		style.fontSize       =  ( int )Image2d.GetResize( 180, 2560 );
+		style.padding.top    =  ( int )Image2d.GetResize( 60, 2560 );
 		
 		// Centred horizontally by moving the left edge back by half the width.
 		if( GUI.Button( new Rect( Screen.width/2-xC/2,  Screen.height - yC, xC, yC ), "Leaderboard", style ) ) 

@@ -27,7 +27,7 @@ public class MenuLevelsLevel : MonoBehaviour
 	
 	void Update () 
 	{
-		Vector2 smallerV2 = Image2d.GetResizeByHeight( ( int )400, ( int )450, 1440f );
+		Vector2 smallerV2 = Image2d.GetResizeByHeight( 400, 450, 1440f );
 		
 		switch ( me )
 		{

@@ -25,11 +25,11 @@ public class MenuLevelsResult : MonoBehaviour {
 
 	void Update () {
 		if (score < 100000) {
-			text.fontSize = (int)Image2d.GetResize(60, (int)1440);
+			text.fontSize = (int)Image2d.GetResize(60, 1440);
 		} else if (score < 10000000) {
-			text.fontSize = (int)Image2d.GetResize(50, (int)1440);
+			text.fontSize = (int)Image2d.GetResize(50, 1440);
 		} else {
-			text.fontSize = (int)Image2d.GetResize(40, (int)1440);
+			text.fontSize = (int)Image2d.GetResize(40, 1440);
 		}
 		// Three columns 0.3 apart and rows 0.4 apart: slot 4 sits at x 0.5, y 0.21.
 		transform.position = new Vector3(0.3f * (me % 3) + 0.20f, 0.7f - 0.4f * (me / 3) - 0.09f, 1.0f);
@@ -37,7 +37,7 @@ public class MenuLevelsResult : MonoBehaviour {
 	
 	void OnMouseDown () {
 		// Sound
-		GameObject go = GameObject.Instantiate(((MenuLevelsInit)GameObject.Find("MenuLevelsInit").GetComponent<MenuLevelsInit>()).click) as GameObject;
+		GameObject go = GameObject.Instantiate(GameObject.Find("MenuLevelsInit").GetComponent<MenuLevelsInit>().click) as GameObject;
 		go.audio.volume = MenuInit.soundVolume;
 		DontDestroyOnLoad(go);
 		

@@ -52,7 +52,7 @@ public class MenuLevelsRound : MonoBehaviour {
 	void OnMouseDown () {
 		if (MenuLevelsRoundsInit.Rounds[me].Enabled) {
 			// Sound
-			GameObject go = GameObject.Instantiate(((MenuLevelsRoundsInit)GameObject.Find("MenuLevelsRoundsInit").GetComponent<MenuLevelsRoundsInit>()).click) as GameObject;
+			GameObject go = GameObject.Instantiate(GameObject.Find("MenuLevelsRoundsInit").GetComponent<MenuLevelsRoundsInit>().click) as GameObject;
 			go.audio.volume = MenuInit.soundVolume;
 			DontDestroyOnLoad(go);
 			

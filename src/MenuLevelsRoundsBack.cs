@@ -14,7 +14,7 @@ public class MenuLevelsRoundsBack : MonoBehaviour {
 		
 		if (GUI.Button (new Rect (0, Screen.height - h, v, h), "back", style)) {
 			// Sound
-			GameObject go = GameObject.Instantiate(((MenuLevelsRoundsInit)GameObject.Find("MenuLevelsRoundsInit").GetComponent<MenuLevelsRoundsInit>()).click) as GameObject;
+			GameObject go = GameObject.Instantiate(GameObject.Find("MenuLevelsRoundsInit").GetComponent<MenuLevelsRoundsInit>().click) as GameObject;
 			go.audio.volume = MenuInit.soundVolume;
 			DontDestroyOnLoad(go);
 			

@@ -12,7 +12,7 @@ public class MenuLevelsRoundsKladka : MonoBehaviour {
 		
 		// A 300 pixel square at 2560 height; z 3 puts it in front of the icon and labels on the
 		// same slot.
-		int v = (int)Image2d.GetResize(300, (int)2560);
+		int v = (int)Image2d.GetResize(300, 2560);
 		guiTexture.pixelInset = new Rect(-v / 2, -v / 2, v, v);
 		transform.position = new Vector3(0.133f * (me % 7) + 0.1f, 0.7f - 0.25f * (me / 7), 3f);
 	}

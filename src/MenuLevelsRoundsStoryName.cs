@@ -35,6 +35,6 @@ public class MenuLevelsRoundsStoryName : MonoBehaviour {
 		}
 
 		// Font 100 at 1440 height, scaled to the screen.
-		guiText.fontSize = (int)Image2d.GetResize(100, (int)1440);
+		guiText.fontSize = (int)Image2d.GetResize(100, 1440);
 	}
 }

@@ -18,7 +18,7 @@ public class MenuLevelsRoundsText : MonoBehaviour {
 			guiText.text = string.Empty;
 		}
 		guiText.material.color = Color.white;
-		guiText.fontSize = (int)Image2d.GetResize(100, (int)1440);
+		guiText.fontSize = (int)Image2d.GetResize(100, 1440);
 		// Placed 0.015 above the icon centre, so the number sits over the score.
 		transform.position = new Vector3(0.133f * (me % 7) + 0.1f, 0.7f - 0.25f * (me / 7) + 0.015f, 1f);
 	}
@@ -26,7 +26,7 @@ public class MenuLevelsRoundsText : MonoBehaviour {
 	void OnMouseDown () {
 		if (MenuLevelsRoundsInit.Rounds[me].Enabled) {
 			// Sound
-			GameObject go = GameObject.Instantiate(((MenuLevelsRoundsInit)GameObject.Find("MenuLevelsRoundsInit").GetComponent<MenuLevelsRoundsInit>()).click) as GameObject;
+			GameObject go = GameObject.Instantiate(GameObject.Find("MenuLevelsRoundsInit").GetComponent<MenuLevelsRoundsInit>().click) as GameObject;
 			go.audio.volume = MenuInit.soundVolume;
 			DontDestroyOnLoad(go);
 			

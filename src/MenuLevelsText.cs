@@ -20,14 +20,14 @@ public class MenuLevelsText : MonoBehaviour {
 	}
 
 	void Update () {
-		text.fontSize = (int)Image2d.GetResize(200, (int)1440);
+		text.fontSize = (int)Image2d.GetResize(200, 1440);
 		// Same grid as the score label but 0.037 higher, so the number sits above the score.
 		transform.position = new Vector3(0.3f * (me % 3) + 0.20f, 0.7f - 0.4f * (me / 3) + 0.037f, 1.0f);
 	}
 	
 	void OnMouseDown () {
 		// Sound
-		GameObject go = GameObject.Instantiate(((MenuLevelsInit)GameObject.Find("MenuLevelsInit").GetComponent<MenuLevelsInit>()).click) as GameObject;
+		GameObject go = GameObject.Instantiate(GameObject.Find("MenuLevelsInit").GetComponent<MenuLevelsInit>().click) as GameObject;
 		go.audio.volume = MenuInit.soundVolume;
 		DontDestroyOnLoad(go);
 		

@@ -9,10 +9,10 @@ public class MenuPlay : MonoBehaviour
 	
 	void OnGUI() 
 	{
-		int xC 				 =  ( int )Image2d.GetResize( ( int )800,  2560 );
-		int yC  			 =  ( int )Image2d.GetResize( ( int )300,  2560 );
-		style.fontSize       =  ( int )Image2d.GetResize( ( int )200, 2560 );
-		style.padding.top    =  ( int )Image2d.GetResize( ( int )25, 2560 );
+		int xC 				 =  ( int )Image2d.GetResize( 800,  2560 );
+		int yC  			 =  ( int )Image2d.GetResize( 300,  2560 );
+		style.fontSize       =  ( int )Image2d.GetResize( 200, 2560 );
+		style.padding.top    =  ( int )Image2d.GetResize( 25, 2560 );
 		
 		// The button is centred on the point (width/1.2, height/1.8).
 		if( GUI.Button( new Rect( Screen.width/1.2f-xC/2,  Screen.height/1.8f-yC/2, xC, yC ), "PLAY", style ) ) 

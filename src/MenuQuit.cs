@@ -9,10 +9,10 @@ public class MenuQuit : MonoBehaviour
 	
 	void OnGUI() 
 	{
-		int xC 				 =  ( int )Image2d.GetResize( ( int )800,  2560 );
-		int yC  			 =  ( int )Image2d.GetResize( ( int )300,  2560 );
-		style.fontSize       =  ( int )Image2d.GetResize( ( int )180, 2560 );
-		style.padding.top    =  ( int )Image2d.GetResize( ( int )60, 2560 );
+		int xC 				 =  ( int )Image2d.GetResize( 800,  2560 );
+		int yC  			 =  ( int )Image2d.GetResize( 300,  2560 );
+		style.fontSize       =  ( int )Image2d.GetResize( 180, 2560 );
+		style.padding.top    =  ( int )Image2d.GetResize( 60, 2560 );
 		
 		if( GUI.Button( new Rect( 0,  Screen.height - yC, xC, yC ), "exit", style ) ) 
 		{

@@ -132,8 +132,8 @@ public class OnePlayer {
 		int lastRow = LevelInit.map.GetLength(0) - 1;
 		// Turns a lane centre into the tank's first grid column: lane 3.75 gives column 6,
 		// covering columns 6–9.
-		int myTankX = (int)System.Math.Round((double)((x - 0.75f) * 2));
-		int myTankZ = (int)System.Math.Round((double)((tank.transform.position.z - 0.75f) * 2));
+		int myTankX = (int)System.Math.Round((x - 0.75f) * 2);
+		int myTankZ = (int)System.Math.Round((tank.transform.position.z - 0.75f) * 2);
 		for(int i = myTankX; i < myTankX + 4; i ++) {
 			for(int j = myTankZ; j < myTankZ + 4; j ++) {
 				// Out-of-grid cells throw; the callers' catch then keeps the move unsnapped, so the
@@ -180,10 +180,10 @@ public class OnePlayer {
 	int GetCollideBoxesCountZ(float z) {
 		int count = 0;
 		int lastRow = LevelInit.map.GetLength(0) - 1;
-		int myTankX = (int)System.Math.Round((double)((tank.transform.position.x - 0.75f) * 2));
+		int myTankX = (int)System.Math.Round((tank.transform.position.x - 0.75f) * 2);
 		// Lane z is converted to a row counted from the bottom, then flipped with lastRow to index
 		// the map.
-		int myTankZ = (int)System.Math.Round((double)((z - 0.75f) * 2));
+		int myTankZ = (int)System.Math.Round((z - 0.75f) * 2);
 		for(int i = myTankX; i < myTankX + 4; i ++) {
 			for(int j = myTankZ; j < myTankZ + 4; j ++) {
 				if(LevelInit.map[lastRow - j, i].Type != MapPartType.empty && LevelInit.map[lastRow - j, i].Up != null)

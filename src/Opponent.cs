@@ -115,9 +115,9 @@ public class Opponent
 		// Thresholds drop as the round rises, so heavier types become likelier. Round 1: above
 		// 98437 gives 3 (about 1.6%), above 96387 gives 2, above 75802 gives 1, otherwise 0.
 		int tmp = Random.Range(0, 100000);
-		if (tmp > (float)75000 * (79.799995f - LevelInit.round + 1) / 60.8f) return 3;
-		if (tmp > (float)50000 * (39.48f - LevelInit.round + 1) / 20.48f) return 2;
-		if (tmp > (float)25000 * (28.35f - LevelInit.round + 1) / 9.35f) return 1;
+		if (tmp > 75000f * (79.799995f - LevelInit.round + 1) / 60.8f) return 3;
+		if (tmp > 50000f * (39.48f - LevelInit.round + 1) / 20.48f) return 2;
+		if (tmp > 25000f * (28.35f - LevelInit.round + 1) / 9.35f) return 1;
 		return 0;
 	}			
 

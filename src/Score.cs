@@ -23,7 +23,7 @@ public class Score : MonoBehaviour
             realScore = x;
             // The counter catches up in about 30 frames: a 600-point gap gives steps of 20. Gaps
             // under 30 give step 0, so it is forced to 1.
-            step = (int)((realScore - score) / 30);
+            step = (realScore - score) / 30;
             if (step == 0)
             {
                 step = 1;
