@@ -37,8 +37,7 @@ public class AI{
 		
 		if(tank.onGroundBegin && tank.direction == -1) {
 			int inx = Random.Range(0, possibleWays.Count);
-			int dir = GetDirection(myPoint, (Vector2)possibleWays[inx]);
-			tank.direction = dir;
+			tank.direction = GetDirection(myPoint, (Vector2)possibleWays[inx]);
 		}
 		if(tank.onGroundBegin && tank.MyLastPoint != myPoint) {
 			bool a = false;
@@ -49,8 +48,7 @@ public class AI{
 				}
 			}
 			if(a == false) {
-				int temp = Random.Range(0, possibleWays.Count * 100);
-				if (temp < 15) tank.direction = GetBackWay(tank.direction);
+				if (Random.Range(0, possibleWays.Count * 100) < 15) tank.direction = GetBackWay(tank.direction);
 				if(possibleWays.Count > 1) {
 					for(int i = 0; i < possibleWays.Count; i++) {
 						if(GetDirection(myPoint, (Vector2)possibleWays[i]) == GetBackWay(tank.direction)) {
@@ -107,14 +105,13 @@ public class AI{
 	}
 	
 	private Vector2 GetMyPoint() {
-		Vector2 myPoint;
-		myPoint = new Vector2();
+		Vector2 myPoint = new Vector2();
 		if(tank.direction % 4 == 0 || tank.direction % 4 == 2) {
 			myPoint.x = tank.transform.position.x;
-			myPoint.y = (float)(System.Math.Round((tank.transform.position.z + 0.25) * 1) / 1 - 0.25); 
+			myPoint.y = (float)(System.Math.Round(tank.transform.position.z + 0.25) - 0.25); 
 		}
 		else {
-			myPoint.x = (float)(System.Math.Round((tank.transform.position.x + 0.25) * 1) / 1 - 0.25);
+			myPoint.x = (float)(System.Math.Round(tank.transform.position.x + 0.25) - 0.25);
 			myPoint.y = tank.transform.position.z;
 		}
 		return myPoint;
@@ -262,15 +259,11 @@ public class AI{
 		try {
 		if((difficulty == 2 && Random.Range(0,1000) < trackEagle) || (difficulty == 1 && Random.Range(0,1000) < trackEagle) || (difficulty == 0 && Random.Range(0,1000) < trackEagle)) {
 			int inx = NearestWay(ways);
-			int dir = GetDirection(myPoint, (Vector2)ways[inx]);
-
-			tank.direction = dir;
+			tank.direction = GetDirection(myPoint, (Vector2)ways[inx]);
 		}
 		else {
 			int inx = Random.Range(0, ways.Count);
-			int dir = GetDirection(myPoint, (Vector2)ways[inx]);
-
-			tank.direction = dir;
+			tank.direction = GetDirection(myPoint, (Vector2)ways[inx]);
 		}
 		}
 		catch(System.Exception) {}

@@ -245,14 +245,14 @@ public class AItank : MonoBehaviour
         transform.Translate(x, y, z);
         // Snaps x to the nearest whole number minus 0.25, so 3.6 becomes 3.75; this keeps the tank
         // on its lane.
-        float newX = (float)(System.Math.Round((transform.position.x + 0.25) * 1) / 1 - 0.25);
+        float newX = (float)(System.Math.Round(transform.position.x + 0.25) - 0.25);
         transform.position = new Vector3(newX, transform.position.y, transform.position.z);
     }
 
     private void MoveAITankZ(float x, float y, float z)
     {
         transform.Translate(x, y, z);
-        float newZ = (float)(System.Math.Round((transform.position.z + 0.25) * 1) / 1 - 0.25);
+        float newZ = (float)(System.Math.Round(transform.position.z + 0.25) - 0.25);
         transform.position = new Vector3(transform.position.x, transform.position.y, newZ);
     }
 

@@ -19,7 +19,7 @@ public class Gula : MonoBehaviour {
 		// Shots from anyone but player 0 go on layer 25, so their collisions follow that layer's
 		// settings.
 		if(shooter != LevelInit.players[0].Tank){
-			transform.gameObject.layer = 25;
+			gameObject.layer = 25;
 		}
 	}	
 

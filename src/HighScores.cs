@@ -112,10 +112,9 @@ public class HighScores : MonoBehaviour {
 		string hex = string.Empty;
 		foreach (char c in asciiString)
 		{
-			int tmp = c;
-			hex += string.Format("{0:x4}", Convert.ToUInt32(tmp.ToString()));
+			hex += string.Format("{0:x4}", (int)c);
 		}
-		return hex.ToString();
+		return hex;
 	}
 	
 	public static string ConvertHexToString(string HexValue)
@@ -132,13 +131,13 @@ public class HighScores : MonoBehaviour {
 	public static string Md5(string text) {
 		byte[] textBytes = System.Text.Encoding.Default.GetBytes(text);
 		
-		using (System.Security.Cryptography.MD5CryptoServiceProvider  md5CSP = new MD5CryptoServiceProvider ())
+		using (MD5CryptoServiceProvider md5CSP = new MD5CryptoServiceProvider ())
         {
 			byte[] miniBoday = md5CSP.ComputeHash(textBytes);
             string Md5Text = string.Empty;
             foreach (byte digit in miniBoday)
             {
-                Md5Text += digit.ToString("x2").ToLower();
+                Md5Text += digit.ToString("x2");
             }
             return Md5Text;
         }

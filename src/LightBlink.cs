@@ -20,7 +20,7 @@ public class LightBlink : MonoBehaviour {
 
 		// Each 10-49 frame interval picks on or off with equal odds.
 		if (interval == 0){
-			lightEnable = Random.Range(0,2) == 1 ? true : false;
+			lightEnable = Random.Range(0,2) == 1;
 			interval = Random.Range(10, 50);
 		}
 		GetComponent<Light>().enabled = lightEnable;

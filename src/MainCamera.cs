@@ -10,7 +10,7 @@ public class MainCamera : MonoBehaviour
     private void Start()
     {
         // Starts centred over the eagle's map position, with the height fixed at the zoom value.
-        transform.position = new Vector3(Levels.eagle.x, this.zoom, Levels.eagle.y);
+        transform.position = new Vector3(Levels.eagle.x, zoom, Levels.eagle.y);
     }
 
     private void Update()

@@ -39,7 +39,7 @@ public class OnePlayer {
 				// frame decides the world direction; the snap below corrects the other axis.
 				MoveTankX(0, speed, 0);
 				tank.transform.eulerAngles = new Vector3(270, 0, 180);
-				lastKey = KeyCode.UpArrow;;
+				lastKey = KeyCode.UpArrow;
 				tankAudioEnd = 20;
 			}
 			else if((Input.GetKey(KeyCode.DownArrow) || MobileControls.buttonFind == 3) && (lastKey != KeyCode.RightArrow && lastKey != KeyCode.LeftArrow)) {

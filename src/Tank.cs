@@ -122,10 +122,10 @@ public class Tank : MonoBehaviour
             }
 
             // bonus, shield
-            bt.gameObject.SetActive(imortality == true ? true : false);
-            bl.renderer.enabled = bonusLife == true ? true : false;
-            bsp.gameObject.SetActive(bonusSpeed == true ? true : false);
-            bsh.renderer.enabled = bonusShoot == true ? true : false;
+            bt.gameObject.SetActive(imortality);
+            bl.renderer.enabled = bonusLife;
+            bsp.gameObject.SetActive(bonusSpeed);
+            bsh.renderer.enabled = bonusShoot;
         }
     }
 
