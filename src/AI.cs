@@ -40,14 +40,14 @@ public class AI{
 			tank.direction = GetDirection(myPoint, (Vector2)possibleWays[inx]);
 		}
 		if(tank.onGroundBegin && tank.MyLastPoint != myPoint) {
-			bool a = false;
+			bool canKeepDirection = false;
 			for(int i = 0; i < possibleWays.Count; i++) {
 				if(GetDirection(myPoint, (Vector2)possibleWays[i]) == tank.direction) {
-					a = true;
+					canKeepDirection = true;
 					break;
 				}
 			}
-			if(a == false) {
+			if(canKeepDirection == false) {
 				if (Random.Range(0, possibleWays.Count * 100) < 15) tank.direction = GetBackWay(tank.direction);
 				if(possibleWays.Count > 1) {
 					for(int i = 0; i < possibleWays.Count; i++) {
@@ -59,7 +59,7 @@ public class AI{
 				}
 				ChooseDirection(possibleWays, myPoint);
 			}
-			if(a == true) {
+			if(canKeepDirection == true) {
 				if(tank.MyLastPointCounter == 21) {
 					for(int i = 0; i < possibleWays.Count; i++) {
 						if(GetDirection(myPoint, (Vector2)possibleWays[i]) == tank.direction) {
@@ -83,23 +83,23 @@ public class AI{
 		}
 		if((CheckEagleInLine(myPoint) && (Random.Range(0,1000) < difShotOnEagle && tank.fireCooldown == 0) || 
 		    (CheckPlayerInLine() && Random.Range(0,1000) < difShotOnPlayer && tank.fireCooldown == 0))) {
-			GameObject gu;
+			GameObject gula;
 			SoundsType sType;
 			if(tank.type == 1 || tank.type == 3) {
-				gu = MonoBehaviour.Instantiate(LevelInit.gula1) as GameObject;
+				gula = MonoBehaviour.Instantiate(LevelInit.gula1) as GameObject;
 				sType = SoundsType.SHOT_UPGRADE;
 			}
 			else {
-				gu = MonoBehaviour.Instantiate(LevelInit.gula0) as GameObject;
+				gula = MonoBehaviour.Instantiate(LevelInit.gula0) as GameObject;
 				sType = SoundsType.SHOT_NORMAL;
 			}
 			LevelInit.sounds.Play(sType, tank.transform.position);
 			
-			gu.GetComponent<Gula>().speed = tank.bulletSpeed;
-			gu.GetComponent<Gula>().shooter = tank.gameObject;
-			gu.transform.position = new Vector3(tank.transform.position.x, tank.transform.position.y + 0.542f, tank.transform.position.z);
-			gu.transform.eulerAngles = tank.transform.eulerAngles;
-			gu.transform.Translate(0,1.2f,0);
+			gula.GetComponent<Gula>().speed = tank.bulletSpeed;
+			gula.GetComponent<Gula>().shooter = tank.gameObject;
+			gula.transform.position = new Vector3(tank.transform.position.x, tank.transform.position.y + 0.542f, tank.transform.position.z);
+			gula.transform.eulerAngles = tank.transform.eulerAngles;
+			gula.transform.Translate(0,1.2f,0);
 			tank.fireCooldown = 20;
 		}
 	}
@@ -118,31 +118,31 @@ public class AI{
 	}
 	
 	private ArrayList CheckPossibleWays(Vector2 myPoint) {
-		Vector2[] pp = new Vector2[4];
-		ArrayList al = new ArrayList();
+		Vector2[] neighbours = new Vector2[4];
+		ArrayList possibleWays = new ArrayList();
 		
 		// up
-		pp[0].x = myPoint.x;
-		pp[0].y = myPoint.y - 1;
+		neighbours[0].x = myPoint.x;
+		neighbours[0].y = myPoint.y - 1;
 		
 		// left
-		pp[1].x = myPoint.x - 1;
-		pp[1].y = myPoint.y;
+		neighbours[1].x = myPoint.x - 1;
+		neighbours[1].y = myPoint.y;
 		
 		// bottom
-		pp[2].x = myPoint.x;
-		pp[2].y = myPoint.y + 1;
+		neighbours[2].x = myPoint.x;
+		neighbours[2].y = myPoint.y + 1;
 		
 		// right
-		pp[3].x = myPoint.x + 1;
-		pp[3].y = myPoint.y;
+		neighbours[3].x = myPoint.x + 1;
+		neighbours[3].y = myPoint.y;
 		
 		for(int i = 0; i < 4; i++) {
-			if(CheckWay(pp[i]) == true) {
-				al.Add(pp[i]);
+			if(CheckWay(neighbours[i]) == true) {
+				possibleWays.Add(neighbours[i]);
 			}
 		}
-		return al;
+		return possibleWays;
 	}
 	
 	private bool CheckWay(Vector2 possiblePoint) {
@@ -240,19 +240,19 @@ public class AI{
 	}
 	
 	private int NearestWay(ArrayList ways) {
-		float fl = 1000;
-		int vr = 0;
+		float nearestDistance = 1000;
+		int nearest = 0;
 		try {
 		for(int i = 0; i < ways.Count; i++) {
-			float m = Vector2.Distance((Vector2)ways[i], new Vector2(LevelInit.eagle.transform.position.x, LevelInit.eagle.transform.position.z));
-			if(i == 0 || m < fl) {
-				fl = m;
-				vr = i;
+			float distance = Vector2.Distance((Vector2)ways[i], new Vector2(LevelInit.eagle.transform.position.x, LevelInit.eagle.transform.position.z));
+			if(i == 0 || distance < nearestDistance) {
+				nearestDistance = distance;
+				nearest = i;
 			}
 		}
 		}
 		catch(System.Exception) {}
-		return vr;
+		return nearest;
 	}
 	
 	private void ChooseDirection(ArrayList ways, Vector2 myPoint) {

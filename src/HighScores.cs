@@ -133,9 +133,9 @@ public class HighScores : MonoBehaviour {
 		
 		using (MD5CryptoServiceProvider md5CSP = new MD5CryptoServiceProvider ())
         {
-			byte[] miniBoday = md5CSP.ComputeHash(textBytes);
+			byte[] hash = md5CSP.ComputeHash(textBytes);
             string Md5Text = string.Empty;
-            foreach (byte digit in miniBoday)
+            foreach (byte digit in hash)
             {
                 Md5Text += digit.ToString("x2");
             }

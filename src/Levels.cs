@@ -111,18 +111,18 @@ public static class Levels {
 						   saveMap[i + 1, j] != 5) {
 
 							Vector2 find = new Vector2(i, j);
-							Vector2 findTack = new Vector2(0, 0);
+							Vector2 positionSum = new Vector2(0, 0);
 							// Walks a 4x4 block upward and rightward from the found cell, summing
 							// world positions; dividing by 16 gives the centre.
 							for(int a = 0; a < 16; a ++) {
 								int searchX = (int)find.x - a / 4;
 								int searchY = (int)find.y + a % 4;
-								findTack.x += searchY * 0.5f;
-								findTack.y += (saveMap.GetLength(0) - searchX - 1) * 0.5f;
+								positionSum.x += searchY * 0.5f;
+								positionSum.y += (saveMap.GetLength(0) - searchX - 1) * 0.5f;
 								saveMap[searchX, searchY] = 0;
 							}
-							playerTank[findTank].x = findTack.x / 16;
-							playerTank[findTank].y = findTack.y / 16;
+							playerTank[findTank].x = positionSum.x / 16;
+							playerTank[findTank].y = positionSum.y / 16;
 							
 							
 							// Direction marker cells just outside the block decide the starting
@@ -173,17 +173,17 @@ public static class Levels {
 						   (i > saveMap.GetLength(0) - 2 || saveMap[i + 1, j] != 6)) {
 
 							Vector2 find = new Vector2(i, j);
-							Vector2 findTack = new Vector2(0, 0);
+							Vector2 positionSum = new Vector2(0, 0);
 							// Same 4x4 centre computation as for the player tank.
 							for(int a = 0; a < 16; a ++) {
 								int searchX = (int)find.x - a / 4;
 								int searchY = (int)find.y + a % 4;
-								findTack.x += searchY * 0.5f;
-								findTack.y += (saveMap.GetLength(0) - searchX - 1) * 0.5f;
+								positionSum.x += searchY * 0.5f;
+								positionSum.y += (saveMap.GetLength(0) - searchX - 1) * 0.5f;
 								saveMap[searchX, searchY] = 0;
 							}
 
-                            Vector2 spawn = new Vector2(findTack.x / 16, findTack.y / 16);
+                            Vector2 spawn = new Vector2(positionSum.x / 16, positionSum.y / 16);
 
                             aiTankSpawn.Add(spawn);
 

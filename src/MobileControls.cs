@@ -6,7 +6,7 @@ public class MobileControls : MonoBehaviour {
 	public GameObject fire;
 	
 	public static int buttonFire;
-	public static int buttonFind = 0;
+	public static int buttonDirection = 0;
 
 	// Use this for initialization
 	void Start () {
@@ -15,23 +15,23 @@ public class MobileControls : MonoBehaviour {
 	
 	// Update is called once per frame
 	void Update () {
-		// buttonFind codes: 1 up, 2 right, 3 down, 4 left, 0 none; both values are reset every
-		// frame.
-		buttonFind = 0;
+		// buttonDirection codes: 1 up, 2 right, 3 down, 4 left, 0 none; both values are reset
+		// every frame.
+		buttonDirection = 0;
 		buttonFire = 0;
 	
 		// The larger axis wins; on a tie horizontal is chosen, and exact zero on both leaves 0.
 		if(Mathf.Abs(joystick.GetComponent<EasyJoystick>().JoystickAxis.x) >= Mathf.Abs(joystick.GetComponent<EasyJoystick>().JoystickAxis.y)) {
 			if(joystick.GetComponent<EasyJoystick>().JoystickAxis.x < 0)
-				buttonFind = 4;
+				buttonDirection = 4;
 			else if(joystick.GetComponent<EasyJoystick>().JoystickAxis.x > 0)
-				buttonFind = 2;
+				buttonDirection = 2;
 		}
 		else {
 			if(joystick.GetComponent<EasyJoystick>().JoystickAxis.y < 0)
-				buttonFind = 3;
+				buttonDirection = 3;
 			else if(joystick.GetComponent<EasyJoystick>().JoystickAxis.y > 0)
-				buttonFind = 1;
+				buttonDirection = 1;
 		}
 		if(fire.GetComponent<EasyButton>().buttonState == EasyButton.ButtonState.Press)
 			buttonFire = 1;

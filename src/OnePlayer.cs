@@ -34,7 +34,7 @@ public class OnePlayer {
 				
 			// The lastKey checks let a held direction keep priority over newly pressed ones, in
 			// the order up, down, right, left.
-			if((Input.GetKey(KeyCode.UpArrow) || MobileControls.buttonFind == 1) && (lastKey != KeyCode.DownArrow && lastKey != KeyCode.RightArrow && lastKey != KeyCode.LeftArrow)) {
+			if((Input.GetKey(KeyCode.UpArrow) || MobileControls.buttonDirection == 1) && (lastKey != KeyCode.DownArrow && lastKey != KeyCode.RightArrow && lastKey != KeyCode.LeftArrow)) {
 				// Translate moves along the tank's local axis, so the rotation set on the previous
 				// frame decides the world direction; the snap below corrects the other axis.
 				MoveTankX(0, speed, 0);
@@ -42,20 +42,20 @@ public class OnePlayer {
 				lastKey = KeyCode.UpArrow;
 				tankAudioEnd = 20;
 			}
-			else if((Input.GetKey(KeyCode.DownArrow) || MobileControls.buttonFind == 3) && (lastKey != KeyCode.RightArrow && lastKey != KeyCode.LeftArrow)) {
+			else if((Input.GetKey(KeyCode.DownArrow) || MobileControls.buttonDirection == 3) && (lastKey != KeyCode.RightArrow && lastKey != KeyCode.LeftArrow)) {
 				// Down also moves along local y; the rotation differs, not the call.
 				MoveTankX(0, speed, 0);
 				tank.transform.eulerAngles = new Vector3(270, 0, 0);
 				lastKey = KeyCode.DownArrow;
 				tankAudioEnd = 20;
 			}
-			else if((Input.GetKey(KeyCode.RightArrow) || MobileControls.buttonFind == 2) && (lastKey != KeyCode.LeftArrow)) {
+			else if((Input.GetKey(KeyCode.RightArrow) || MobileControls.buttonDirection == 2) && (lastKey != KeyCode.LeftArrow)) {
 				MoveTankZ(0, speed, 0);
 				tank.transform.eulerAngles = new Vector3(270, 0, 270);
 				lastKey = KeyCode.RightArrow;
 				tankAudioEnd = 20;
 			}
-			else if(Input.GetKey(KeyCode.LeftArrow) || MobileControls.buttonFind == 4) {
+			else if(Input.GetKey(KeyCode.LeftArrow) || MobileControls.buttonDirection == 4) {
 				MoveTankZ(0, speed, 0);
 				tank.transform.eulerAngles = new Vector3(270, 0, 90);
 				lastKey = KeyCode.LeftArrow;
