@@ -161,7 +161,6 @@ public static class Levels {
 	
 	public static void FindSpawns(int[,] saveMap) {
         aiTankSpawn = new ArrayList();
-        int findSpawn = 0;
         // Starts at row 1, so the i < 1 guard below is never true here.
         for(int i = 1; i < saveMap.GetLength(0); i ++) {
 			for(int j = 0; j < saveMap.GetLength(1); j ++) {
@@ -186,8 +185,6 @@ public static class Levels {
                             Vector2 spawn = new Vector2(positionSum.x / 16, positionSum.y / 16);
 
                             aiTankSpawn.Add(spawn);
-
-                            findSpawn++;
 							i = 0;
 							j = 0;
 						}
